@@ -1,0 +1,19 @@
+namespace BeautifyEffect {
+
+	/// <summary>
+	/// Preset values are spaced by ten; Custom stands apart at 999.
+	/// </summary>
+	public enum BEAUTIFY_PRESET {
+		Disabled = 0,
+		Soft = 10,
+		Medium = 20,
+		Strong = 30,
+		Exaggerated = 40,
+		Custom = 999
+	}
+
+	public enum BEAUTIFY_QUALITY {
+		Desktop = 0,
+		Mobile = 1
+	}
+}
