@@ -27,9 +27,23 @@ public abstract class SceneTest {
 	protected static string Text (string name) => Object (name).GetComponent<Text> ().text;
 	protected static bool Shown (string name) => Object (name).activeSelf;
 	protected static int Pref (string key) => PlayerPrefs.GetInt (key);
+	protected int Logged (string line) => log.ToString ().Split ('\n').Count (l => l.Contains (line));
 }
 
 public class ShopTests : SceneTest {
+
+	[Fact]
+	public void ShopShowsPricesAndOwnedItemsAndSendsTheProgressionEvent () {
+		PlayerPrefs.SetInt ("isWeapon2Purchased", 1);
+		PlayerPrefs.SetInt ("isHealth1Purchased", 1);
+		Scenes.Menu ();
+		Assert.Equal ("Free", Text ("WeaponPrice0"));
+		Assert.Equal ("500", Text ("WeaponPrice1"));
+		Assert.Equal ("Purchased", Text ("WeaponPrice2"));
+		Assert.Equal ("300", Text ("HealthPrice0"));
+		Assert.Equal ("Purchased", Text ("HealthPrice1"));
+		Assert.Equal (2, Logged ("GameAnalytics: progression Start Level:WeaponSelection"));
+	}
 
 	[Fact]
 	public void BuyingAWeaponChargesItsPriceAndDisablesItsButton () {
@@ -53,5 +67,110 @@ public class ShopTests : SceneTest {
 		Click ("Weapon1");
 		Assert.Equal (5000, Pref ("TotalCoins"));
 		Assert.Equal (2, Pref ("Gun"));
+	}
+
+	[Fact]
+	public void HealthTierZeroSetsTenAndTheOthersAdd () {
+		PlayerPrefs.SetInt ("TotalCoins", 1800);
+		Click ("Health1");
+		Assert.Equal (30, Pref ("Health"));
+		Click ("Health0");
+		Assert.Equal (10, Pref ("Health"));
+		Click ("Health2");
+		Assert.Equal (60, Pref ("Health"));
+		Assert.Equal (0, Pref ("TotalCoins"));
+		Assert.Equal ("Purchased", Text ("HealthPrice2"));
+	}
+
+	[Fact]
+	public void TooFewCoinsAlertsUntilAnAdIsReadyThenTheAdGrantsTheItem () {
+		Click ("Weapon3");
+		Assert.Equal ("Not Enough Cash!", Text ("BuyAlert"));
+		Assert.Equal (0, Pref ("isWeapon3Purchased"));
+
+		Host.Wait (5);
+		PlayerPrefs.SetInt ("TotalCoins", 100);
+		Click ("Weapon3");
+		Assert.Equal (1, Logged ("Unity Ads: rewardedVideo played"));
+		Assert.Equal (1, Pref ("isWeapon3Purchased"));
+		Assert.Equal (3, Pref ("Gun"));
+		Assert.Equal (100, Pref ("TotalCoins"));
+		Assert.Equal ("Purchased", Text ("WeaponPrice3"));
+	}
+
+	[Fact]
+	public void WatchVideoTriesUnityAdsThenAdMobElseSaysNoVideo () {
+		Click ("WatchVideo");
+		Assert.True (Shown ("VideoNotAvailable"));
+		Click ("VideoNotAvailableClose");
+		Assert.False (Shown ("VideoNotAvailable"));
+
+		// With no item attempted, the Unity ad grants nothing.
+		Host.Wait (5);
+		Click ("WatchVideo");
+		Assert.Equal (1, Logged ("Unity Ads: rewardedVideo played"));
+		Assert.Equal ("", Text ("BuyAlert"));
+
+		// The Unity ad is not ready again yet, so the AdMob video shows and another is requested.
+		Click ("Health2");
+		Click ("WatchVideo");
+		Assert.Equal (1, Logged ("AdMob: rewarded video shown"));
+		Assert.Equal (0, Pref ("isHealth2Purchased"));
+
+		Host.Wait (5);
+		Click ("WatchVideo");
+		Assert.Equal (1, Pref ("isHealth2Purchased"));
+		Assert.Equal (10, Pref ("Health"));
+		Assert.True (GoogleMobileAds.Api.RewardBasedVideoAd.Instance.IsLoaded ());
+	}
+
+	[Fact]
+	public void TabsFlipThePanelAndBackShowsTheMenu () {
+		Click ("Health");
+		Assert.True (Shown ("HealthSystem"));
+		Assert.False (Shown ("WeaponSystem"));
+		Click ("Weapon");
+		Assert.False (Shown ("HealthSystem"));
+		Assert.True (Shown ("WeaponSystem"));
+
+		Click ("Back");
+		Assert.Equal (1, Logged ("AdMob: interstitial"));
+		Assert.True (Shown ("Menu"));
+		Assert.False (Shown ("WeaponSelection"));
+		Assert.False (Shown ("SceneSelection"));
+	}
+
+	[Fact]
+	public void NextLoadsSceneSelectionWithAStartAppAdEveryOtherPress () {
+		Click ("Next");
+		Assert.True (Shown ("Loading"));
+		Assert.False (Shown ("WeaponSelection"));
+		Host.Wait (1);
+		Assert.False (Shown ("Loading"));
+		Assert.True (Shown ("SceneSelection"));
+		Assert.Equal (1, Logged ("StartApp: ad shown"));
+
+		Click ("Next");
+		Host.Wait (1);
+		Click ("Next");
+		Host.Wait (1);
+		Assert.Equal (2, Logged ("StartApp: ad shown"));
+		Assert.Equal (3, MainMenu_Script.AdsCounter);
+	}
+
+	[Fact]
+	public void DialogsOpenAndCloseAndClicksSoundOnlyWithSoundOn () {
+		AudioSource click = Object ("ClickSound").GetComponent<AudioSource> ();
+		Click ("Congratulations");
+		Assert.True (Shown ("Congratulations"));
+		Click ("CloseDialogue");
+		Assert.False (Shown ("Congratulations"));
+		Assert.True (click.isPlaying);
+
+		click.Stop ();
+		Host.Click (Object ("Sound"));
+		Assert.Equal (0, Pref ("sound"));
+		Click ("CloseDialogue");
+		Assert.False (click.isPlaying);
 	}
 }
