@@ -404,9 +404,8 @@ public class WeaponCaches : MonoBehaviour {
 					buyAlert.text = "Buy Successfully!";
 
 					PlayerPrefs.SetInt ("isHealth" + HealthIndex + "Purchased", 1);
-					// Tier 0 sets Health to 10 outright, while tiers 1 and 2 add 30 and 50. Buying
-					// 0, 1 and 2 in that order gives 10+30+50 = 90.
-					PlayerPrefs.SetInt ("Health", 10);
+					// Tiers 0, 1 and 2 add 10, 30 and 50, so buying all three in any order gives 90.
+					PlayerPrefs.SetInt ("Health", PlayerPrefs.GetInt ("Health") + 10);
 					HealthText [HealthIndex].text = "Purchased";
 					Invoke ("HideAlert", 1f);
 					FindButtonClickedName (go);
@@ -522,12 +521,14 @@ public class WeaponCaches : MonoBehaviour {
 
 	/// <summary>
 	/// Unity Ads is tried first, then the AdMob rewarded video, else the "video not available"
-	/// panel. Only the Unity path reports to HandleShowResult.
+	/// panel. Only the Unity path reports to HandleShowResult, which then adds cashAdd coins.
 	/// </summary>
 	public void WatchVideo(int cashAdd)
 	{
 		ButtonClick ();
 		cashAdded=cashAdd;
+		healthclick = false;
+		weaponclick = false;
 
 		if (Advertisement.IsReady (zoneId))
 		{
@@ -564,8 +565,8 @@ public class WeaponCaches : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Grants the last attempted item without charging coins. When neither flag is set, nothing
-	/// happens. The health branch sets Health to 10 whatever the tier.
+	/// Grants the last attempted item without charging coins, with the health tier's bonus as a
+	/// purchase gives it. When neither flag is set, the video came from WatchVideo and adds its coins.
 	/// </summary>
 	public void adReward(){
 
@@ -581,9 +582,13 @@ public class WeaponCaches : MonoBehaviour {
 		{
 			buyAlert.text = "Buy Successfully!";
 			PlayerPrefs.SetInt ("isHealth" + HealthIndex + "Purchased", 1);
-			PlayerPrefs.SetInt ("Health", 10);
+			PlayerPrefs.SetInt ("Health", PlayerPrefs.GetInt ("Health") + new int[] { 10, 30, 50 } [HealthIndex]);
 			HealthText [HealthIndex].text = "Purchased";
 			Invoke ("HideAlert", 1f);
+		}
+		else
+		{
+			PlayerPrefs.SetInt ("TotalCoins", PlayerPrefs.GetInt ("TotalCoins") + cashAdded);
 		}
 
 	}

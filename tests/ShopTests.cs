@@ -70,14 +70,14 @@ public class ShopTests : SceneTest {
 	}
 
 	[Fact]
-	public void HealthTierZeroSetsTenAndTheOthersAdd () {
+	public void HealthTiersAddTheirBonusInAnyOrder () {
 		PlayerPrefs.SetInt ("TotalCoins", 1800);
 		Click ("Health1");
 		Assert.Equal (30, Pref ("Health"));
 		Click ("Health0");
-		Assert.Equal (10, Pref ("Health"));
+		Assert.Equal (40, Pref ("Health"));
 		Click ("Health2");
-		Assert.Equal (60, Pref ("Health"));
+		Assert.Equal (90, Pref ("Health"));
 		Assert.Equal (0, Pref ("TotalCoins"));
 		Assert.Equal ("Purchased", Text ("HealthPrice2"));
 	}
@@ -96,6 +96,14 @@ public class ShopTests : SceneTest {
 		Assert.Equal (3, Pref ("Gun"));
 		Assert.Equal (100, Pref ("TotalCoins"));
 		Assert.Equal ("Purchased", Text ("WeaponPrice3"));
+
+		// The ad for a health tier adds that tier's bonus to what was bought before.
+		PlayerPrefs.SetInt ("TotalCoins", 600);
+		Click ("Health1");
+		Host.Wait (5);
+		Click ("Health2");
+		Assert.Equal (80, Pref ("Health"));
+		Assert.Equal (1, Pref ("isHealth2Purchased"));
 	}
 
 	[Fact]
@@ -105,11 +113,11 @@ public class ShopTests : SceneTest {
 		Click ("VideoNotAvailableClose");
 		Assert.False (Shown ("VideoNotAvailable"));
 
-		// With no item attempted, the Unity ad grants nothing.
+		// The Unity ad adds the button's coins.
 		Host.Wait (5);
 		Click ("WatchVideo");
 		Assert.Equal (1, Logged ("Unity Ads: rewardedVideo played"));
-		Assert.Equal ("", Text ("BuyAlert"));
+		Assert.Equal (100, Pref ("TotalCoins"));
 
 		// The Unity ad is not ready again yet, so the AdMob video shows and another is requested.
 		Click ("Health2");
@@ -117,10 +125,11 @@ public class ShopTests : SceneTest {
 		Assert.Equal (1, Logged ("AdMob: rewarded video shown"));
 		Assert.Equal (0, Pref ("isHealth2Purchased"));
 
+		// It adds coins, and not the item last tried.
 		Host.Wait (5);
 		Click ("WatchVideo");
-		Assert.Equal (1, Pref ("isHealth2Purchased"));
-		Assert.Equal (10, Pref ("Health"));
+		Assert.Equal (200, Pref ("TotalCoins"));
+		Assert.Equal (0, Pref ("isHealth2Purchased"));
 		Assert.True (GoogleMobileAds.Api.RewardBasedVideoAd.Instance.IsLoaded ());
 	}
 
