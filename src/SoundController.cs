@@ -30,8 +30,7 @@ public class SoundController : MonoBehaviour {
 
 		if(PlayerPrefs.GetInt("music") == 1)
 		{
-			// The toggles are only updated in scene 0, which the description says is the first
-			// screen.
+			// The toggles are only updated in scene 0, the first screen.
 			if (Application.loadedLevel == 0) {
 				music.isOn = true;
 			}
