@@ -49,10 +49,10 @@ public static class Scenes {
 		shop.WeaponPrice = new[] { 0, 500, 1000, 1500, 2000, 2500, 3000 };
 		shop.HealthPrice = new[] { 300, 600, 900 };
 		shop.btnSound = Add ("ClickSound").AddComponent<AudioSource> ();
-		for (int i = 0; i < 7; i++) {
+		for (int i = 0; i < shop.WeaponText.Length; i++) {
 			string index = i.ToString ();
 			Button ("Weapon" + index, () => shop.PurchaseWeapons (index));
-			if (i < 3)
+			if (i < shop.HealthText.Length)
 				Button ("Health" + index, () => shop.PurchaseHealths (index));
 		}
 		foreach (string tab in new[] { "Health", "Weapon", "Back" })
